@@ -1,0 +1,11 @@
+ 
+namespace Com.Google.Android.Gms.Common.Api
+{
+    /// <summary>
+    /// The constraint limits R to types that expose getStatus().
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R arg_Result_1);
+    }
+}

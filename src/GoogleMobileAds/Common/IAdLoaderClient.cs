@@ -1,0 +1,16 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// LoadAd returns nothing; results arrive only through these events, so subscribe before
+    /// loading.
+    /// </summary>
+    public interface IAdLoaderClient
+    {
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        event EventHandler<CustomNativeEventArgs> OnCustomNativeTemplateAdLoaded;
+        void LoadAd(AdRequest request);
+    }
+}
