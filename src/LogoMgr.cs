@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using FBPP = Facebook.Unity;
 using DG.Tweening;
 using Firebase.Messaging;
 

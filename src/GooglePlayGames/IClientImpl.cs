@@ -1,5 +1,4 @@
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.SavedGame;
 using GooglePlayGames.Native.PInvoke;
 
 namespace GooglePlayGames
