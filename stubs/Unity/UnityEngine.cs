@@ -48,7 +48,12 @@ namespace UnityEngine
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
 
-        public void SetActive(bool value) => activeSelf = value;
+        // Nothing is drawn: a change is logged.
+        public void SetActive(bool value)
+        {
+            if (activeSelf != value)
+                Debug.Log("[" + name + "] " + ((activeSelf = value) ? "shown" : "hidden"));
+        }
 
         public T AddComponent<T>() where T : Component, new()
         {

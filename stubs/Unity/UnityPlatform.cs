@@ -41,7 +41,7 @@ namespace UnityEngine
         // As the player settings give it.
         public static string version => "1.0.0";
         public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "LogoScene");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "LogoScene");
 
         public static event LogCallback logMessageReceived;
 
