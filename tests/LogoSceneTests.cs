@@ -15,6 +15,7 @@ public class LogoSceneTests : IDisposable
     readonly string content_;
     readonly GameServer server_;
     readonly List<string> logs_ = new List<string>();
+    readonly CultureInfo culture_ = CultureInfo.CurrentUICulture;
 
     public LogoSceneTests()
     {
@@ -33,7 +34,7 @@ public class LogoSceneTests : IDisposable
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;
-        CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentUICulture = culture_;
         server_.Dispose();
         Directory.Delete(data_, true);
     }
