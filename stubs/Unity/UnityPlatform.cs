@@ -108,13 +108,11 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData)
         {
-            this.url = url;
             Uri address = new Uri(url);
             string host = Environment.GetEnvironmentVariable("UNITY_WWW_HOST");
             _ = Fetch(string.IsNullOrEmpty(host) ? address : new Uri(new Uri(host), address.PathAndQuery), postData);
         }
 
-        public string url { get; }
         public bool isDone => done_;
         public string error => done_ ? error_ : null;
         public string text => done_ ? text_ : string.Empty;
