@@ -19,7 +19,7 @@ public class ConfigData
         JSONObject tables = config.GetField("tables");
         for (int i = 0; (int)eTables.kMax > i; ++i)
         {
-            JSONObject version = null == tables ? null : tables.GetField(TABLE_NAMES[i]);
+            JSONObject version = tables.GetField(TABLE_NAMES[i]);
             table_versions_[i] = null == version ? 0 : int.Parse(version.str);
         }
     }
