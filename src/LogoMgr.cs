@@ -111,7 +111,7 @@ public class LogoMgr : MonoBehaviour
         {
             AndroidJavaObject AOSJavaUnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject AOSUnityActivity = AOSJavaUnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AOSUnityActivity.Call("runOnUiThread", new AndroidJavaRunnable( () =>
+            new AndroidJavaRunnable( () =>
             {
                 AndroidJavaObject AOSIntent = AOSUnityActivity.Call<AndroidJavaObject>("getIntent");
                 if (AOSIntent.Call<bool>("hasExtra", "Server"))
@@ -132,7 +132,7 @@ public class LogoMgr : MonoBehaviour
                         }
                     }
                 }
-            }));
+            }).Invoke();
         }
     }
 
@@ -142,7 +142,7 @@ public class LogoMgr : MonoBehaviour
         {
             AndroidJavaObject AOSJavaUnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject AOSUnityActivity = AOSJavaUnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AOSUnityActivity.Call("runOnUiThread", new AndroidJavaRunnable( () =>
+            new AndroidJavaRunnable( () =>
             {
                 AndroidJavaObject AOSIntent = AOSUnityActivity.Call<AndroidJavaObject>("getIntent");
                 if (AOSIntent.Call<bool>("hasExtra", "Server"))
@@ -160,7 +160,7 @@ public class LogoMgr : MonoBehaviour
                         }
                     }
                 }
-            }));
+            }).Invoke();
         }
     }
 
@@ -312,6 +312,12 @@ public class LogoMgr : MonoBehaviour
         FirebaseMessaging.MessageReceived += OnMessageReceived;
     }
 
+    private void OnDestroy()
+    {
+        FirebaseMessaging.TokenReceived -= OnTokenReceived;
+        FirebaseMessaging.MessageReceived -= OnMessageReceived;
+    }
+
     // Called when the client receives a registration token from the server.
     // This method receives the registration token for this app instance.
     public void OnTokenReceived(object sender, TokenReceivedEventArgs token)
@@ -454,6 +460,10 @@ public class LogoMgr : MonoBehaviour
         ServerConnectMgr.Instance.NetRequestUrl(CONFIG_PATH, null, (bool _result, JSONObject _data) =>
         {
             on_receive_config(_result, _data);
+            if (false == _result)
+            {
+                return;
+            }
             var json_str = AppUtil.RemoveCharacterFromString(_data.GetField("maintenance").str, '\\');
             json_Inspect = JSONObject.Create(json_str);
             isInspect = json_Inspect.GetField("onoff").str.Equals("1");
@@ -477,6 +487,7 @@ public class LogoMgr : MonoBehaviour
                 {
                     AppUtil.RestartApplication();
                 });
+                yield break;
             }
             else
             {
@@ -657,6 +668,7 @@ public class LogoMgr : MonoBehaviour
             text_info_.text =  string.Format("8_DownLoading TableData ({0}/{1})", count, update_need_tables_.Count);
             url = string.Format(JSON_FILE_FORMAT, ConfigData.TABLE_NAMES[(int)table]);
             www_data = new WWW(url);
+            time_out_check = 0.0f;
 
             while (!www_data.isDone && string.IsNullOrEmpty(www_data.error) && time_out_check < NETURL_TIME_OUT)
             {
@@ -766,7 +778,10 @@ public class LogoMgr : MonoBehaviour
         if ("success" != _resp.GetField("result").str)
         {
             Debug.LogError("member_register - result failed!");
-            SystemMsg.net_error(_resp["data"]["code"].str, MsgTy.kOK, null);
+            SystemMsg.net_error(_resp["data"]["code"].str, MsgTy.kOK, () =>
+            {
+                AppUtil.RestartApplication();
+            });
             return;
         }
 
@@ -798,7 +813,10 @@ public class LogoMgr : MonoBehaviour
         if ("success" != _resp["result"].str)
         {
             Debug.LogError("check_login - result failed!");
-            SystemMsg.net_error(json_data["code"].str, MsgTy.kOK, null);
+            SystemMsg.net_error(json_data["code"].str, MsgTy.kOK, () =>
+            {
+                AppUtil.RestartApplication();
+            });
             return;
         }
 

@@ -34,6 +34,7 @@ public class LogoSceneTests : IDisposable
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;
+        Time.captureDeltaTime = 0f;
         CultureInfo.CurrentUICulture = culture_;
         server_.Dispose();
         Directory.Delete(data_, true);
@@ -82,6 +83,15 @@ public class LogoSceneTests : IDisposable
         Assert.False(string.IsNullOrEmpty(PlayerPrefs.GetString("USER_GSN", null)));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "StringTable")));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Character")));
+
+        // Slow frames: each table comes within the time out, all five together take longer.
+        string[] tables = { "Shop", "TipMessage", "UserLevel", "ShotType", "ResetTiming" };
+        Config("\"Character\": \"1\"", "\"Character\": \"1\", \"" + string.Join("\": \"1\", \"", tables) + "\": \"1\"");
+        foreach (string table in tables)
+            File.WriteAllText(Path.Combine(content_, "JSON" + table + ".json"), "{}");
+        Time.captureDeltaTime = 4.5f;
+        Assert.Equal("InGameScene_TUTO", Play(15));
+        Assert.All(tables, table => Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, table))));
     }
 
     [Fact]
@@ -134,12 +144,13 @@ public class LogoSceneTests : IDisposable
         Environment.SetEnvironmentVariable("UNITY_WWW_HOST", host);
         logs_.Clear();
         Config("\"Character\": \"1\"", "\"Character\": \"1\", \"Shop\": \"1\"");
-        Play(15);
+        Play(15, "OK");
         Assert.Contains("[Text_Info] TABLE DOWNLOAD FAILED!\n https://content-host.example/PocketHeroesArena/DEV/JSONShop.json", logs_);
         Assert.Contains("[SystemMsg] NETWORK ERROR!", logs_);
 
+        Config(", \"Shop\": \"1\"", "");
         SavePrefs(("USER_GSN", "999"));
-        Assert.Null(Play(8));
+        Assert.Equal("0", Play(8, "OK"));
         Assert.Contains("[SystemMsg] NETWORK ERROR! (NOT_MEMBER)", logs_);
     }
 

@@ -61,7 +61,9 @@ public sealed class GameServer : IDisposable
         string body = request.HttpMethod == "POST" ? Api(JsonDocument.Parse(new StreamReader(request.InputStream).ReadToEnd()).RootElement)
             : File.Exists(file) ? File.ReadAllText(file) : null;
         response.StatusCode = body == null ? 404 : 200;
-        response.OutputStream.Write(Encoding.UTF8.GetBytes(body ?? "Not Found"));
+        byte[] bytes = Encoding.UTF8.GetBytes(body ?? "Not Found");
+        response.ContentLength64 = bytes.Length;
+        response.OutputStream.Write(bytes);
         response.Close();
     }
 

@@ -186,7 +186,12 @@ namespace UnityEngine
             foreach (GameObject gameObject in objects_)
             {
                 gameObject.destroyed_ = true;
-                gameObject.components_.ForEach(c => c.destroyed_ = true);
+                foreach (Component component in gameObject.components_)
+                {
+                    component.destroyed_ = true;
+                    if (component is MonoBehaviour behaviour && behaviour.awoken_)
+                        Call(behaviour, "OnDestroy");
+                }
             }
             objects_.Clear();
             coroutines_.Clear();
@@ -257,6 +262,9 @@ namespace UnityEngine
     {
         static readonly Stopwatch clock_ = Stopwatch.StartNew();
         internal static float time_;
+        static float real_;
+        // Above zero, each frame takes this many seconds of game time, however long it really takes.
+        public static float captureDeltaTime;
 
         public static float realtimeSinceStartup => (float)clock_.Elapsed.TotalSeconds;
         public static float deltaTime { get; private set; }
@@ -264,8 +272,9 @@ namespace UnityEngine
         internal static void Advance()
         {
             float now = realtimeSinceStartup;
-            deltaTime = now - time_;
-            time_ = now;
+            deltaTime = captureDeltaTime > 0f ? captureDeltaTime : now - real_;
+            real_ = now;
+            time_ += deltaTime;
         }
     }
 

@@ -82,12 +82,6 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName) => (T)(object)new AndroidJavaObject();
 
-        public void Call(string methodName, params object[] args)
-        {
-            if (methodName == "runOnUiThread")
-                ((AndroidJavaRunnable)args[0])();
-        }
-
         public T Call<T>(string methodName, params object[] args) => (T)(methodName == "getIntent" ? new AndroidJavaObject()
             : methodName == "hasExtra" ? launchExtras.ContainsKey((string)args[0]) : (object)launchExtras.GetValueOrDefault((string)args[0]));
     }
