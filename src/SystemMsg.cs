@@ -4,13 +4,11 @@ using UnityEngine;
 public static class SystemMsg
 {
     public static string text_;
-    public static MsgTy type_;
     public static System.Action on_ok_;
 
     public static void show_msg(string msg, MsgTy type, System.Action on_ok)
     {
         text_ = msg;
-        type_ = type;
         on_ok_ = on_ok;
         Debug.Log("[SystemMsg] " + msg);
     }
