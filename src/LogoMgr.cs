@@ -182,11 +182,11 @@ public class LogoMgr : MonoBehaviour
 
     public void on_btn_gsn_clear()
     {
-        Debug.LogWarningFormat("Clearing GSN : {0}", PlayerPrefs.GetString("USER_GSN", string.Empty));
+        Debug.LogWarningFormat("Clearing GSN : {0}", PlayerPrefs.GetString(SaveStr.GSN, string.Empty));
         is_gsn_clear_event_ = true;
-        PlayerPrefs.DeleteKey("USER_GSN");
+        PlayerPrefs.DeleteKey(SaveStr.GSN);
         PlayerPrefs.DeleteKey("RNDGUID");
-        PlayerPrefs.DeleteKey("Chest1Tutorial");
+        PlayerPrefs.DeleteKey(SaveStr.SLOT1_TUTORIAL);
         PlayerPrefs.SetInt("TUTO", 0);
         PlayerPrefs.Save();
     }
@@ -739,7 +739,7 @@ public class LogoMgr : MonoBehaviour
     private void request_logon()
     {
         Dictionary<string, object> json_packet = new Dictionary<string, object>();
-        string gsn = PlayerPrefs.GetString("USER_GSN", string.Empty);
+        string gsn = PlayerPrefs.GetString(SaveStr.GSN, string.Empty);
         if (null != temp_replace_logon_gsn_ && !string.IsNullOrEmpty(temp_replace_logon_gsn_.text))
         {
             gsn = temp_replace_logon_gsn_.text;
@@ -796,7 +796,7 @@ public class LogoMgr : MonoBehaviour
             return;
         }
 
-        PlayerPrefs.SetString("USER_GSN", gsn);
+        PlayerPrefs.SetString(SaveStr.GSN, gsn);
         request_logon();
     }
 
@@ -830,7 +830,7 @@ public class LogoMgr : MonoBehaviour
         NetDataMgr.Instance.MyGsn_ = json_data["gsn"].str;
         NetDataMgr.Instance.MyUserInfo_.gsn_ = NetDataMgr.Instance.MyGsn_;
 
-        if (string.IsNullOrEmpty(PlayerPrefs.GetString("USER_GSN", string.Empty)))
+        if (string.IsNullOrEmpty(PlayerPrefs.GetString(SaveStr.GSN, string.Empty)))
         {
             TORREREN_AppHelper.Instance.FA_LogEvent("Account_Check", "Account", "NRU");
             TORREREN_AppHelper.Instance.FB_LogEvent("05_Account_Check", "Account", "NRU");
@@ -842,7 +842,7 @@ public class LogoMgr : MonoBehaviour
         }
         if (null == temp_replace_logon_gsn_ || string.IsNullOrEmpty(temp_replace_logon_gsn_.text))
         {
-            PlayerPrefs.SetString("USER_GSN", NetDataMgr.Instance.MyGsn_);
+            PlayerPrefs.SetString(SaveStr.GSN, NetDataMgr.Instance.MyGsn_);
         }
 
         intro_state_ = eIntroSequence.kComplete;
